@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class SliceCollider : MonoBehaviour {
+
+	/// <summary>
+	/// Links a collider object to its Slice for raycasts and triggers.
+	/// </summary>
+	public Slice slice;
+}
