@@ -13,4 +13,5 @@ public class CONSTANT {
 	/// The store link is the base URL plus the package id, joined at compile time.
 	/// </summary>
 	public const string RATE_URL = "https://play.google.com/store/apps/details?id=" + "com.ralvetro.ringle";
+	public const string MORE_GAMES_URL = "https://play.google.com/store/apps/developer?id=RalveTro";
 }
