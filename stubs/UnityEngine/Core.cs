@@ -79,6 +79,7 @@ namespace UnityEngine
         }
 
         public T GetComponent<T>() => components.OfType<T>().FirstOrDefault();
+        public T[] GetComponents<T>() => components.OfType<T>().ToArray();
         public Component GetComponent(Type type) => components.FirstOrDefault(type.IsInstanceOfType);
         public T[] GetComponentsInChildren<T>(bool includeInactive = false) =>
             Engine.Hierarchy(this).Where(g => includeInactive || g.activeInHierarchy).SelectMany(g => g.components.OfType<T>()).ToArray();
@@ -411,7 +412,7 @@ namespace UnityEngine
         {
             if (building) return;
             var affected = new List<GameObject>();
-            void Walk(GameObject g) { if (!g.active) return; affected.Add(g); foreach (var c in g.transform.children.ToList()) Walk(c.gameObject); }
+            void Walk(GameObject g) { affected.Add(g); foreach (var c in g.transform.children.ToList()) if (c.gameObject.active) Walk(c.gameObject); }
             Walk(root);
             foreach (var g in affected)
                 foreach (var mb in g.components.OfType<MonoBehaviour>().ToList())

@@ -1,0 +1,73 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using UnityEngine;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+/// <summary>
+/// Drives the example's scenes as a player would: a fresh start, the host's commands, and a
+/// player who taps the slice below each falling ball.
+/// </summary>
+public static class Play
+{
+    /// <summary>A fresh game in a new save folder; the game's statics as at a first launch.</summary>
+    public static void Start(bool tutorialPlayed = true, int seed = 1, string data = null)
+    {
+        foreach (var f in typeof(GameManager).Assembly.GetTypes().SelectMany(t => t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic)))
+            if (f.FieldType == typeof(bool) && !f.IsLiteral && !f.IsInitOnly && !f.DeclaringType.IsGenericTypeDefinition) f.SetValue(null, false);
+        ScoreManager.ResetData();
+        Engine.echo = false;
+        data = data ?? Path.Combine(Path.GetTempPath(), "game-test-" + Guid.NewGuid().ToString("N"));
+        Directory.CreateDirectory(data);
+        if (tutorialPlayed) File.WriteAllText(Path.Combine(data, "playerprefs.txt"), "keyFirstTimeTutorial\t1\n");
+        Host.Start(data, seed);
+    }
+
+    public static string Cmd(string line)
+    {
+        var output = new StringWriter();
+        Host.Run(line, output);
+        return output.ToString();
+    }
+
+    public static string Show() => Cmd("show");
+    public static void Wait(float seconds) => Host.Wait(seconds);
+    public static void Press(string name) => Assert.Equal("", Cmd("press " + name));
+
+    public static Slice[] Slices(int pillar) =>
+        Engine.All.SelectMany(g => g.GetComponents<Slice>()).Where(s => (int)s.slicePosition == pillar && s.gameObject.activeInHierarchy).ToArray();
+
+    public static int PillarOf(BallPosition lane) => lane == BallPosition.Left ? 0 : lane == BallPosition.Right ? 2 : 1;
+
+    /// <summary>Taps, for each falling ball, the highest slice of its pillar a little below it.</summary>
+    public static void KeepBouncing(float seconds, Func<bool> until = null)
+    {
+        for (float t = 0; t < seconds && (until == null || !until()); t += Host.Frame)
+        {
+            var ball = BallManager.instance == null ? null : BallManager.instance.ballScripts.FirstOrDefault(b => b.gameObject.activeInHierarchy && !b.isJumpingUp && !b.isToBoost);
+            if (ball != null && GlobalData.isInGamePlay)
+            {
+                float y = ball.transform.position.y;
+                var slices = Slices(PillarOf(ball.ballPosition));
+                bool waiting = slices.Any(s => s.isOutSide && !s.isToRotateAndFall && s.transform.position.y < y && s.transform.position.y > y - 2.5f);
+                var below = slices.Where(s => !s.isToRotateAndFall && s.transform.position.y < y - 1.5f).OrderByDescending(s => s.transform.position.y).FirstOrDefault();
+                if (!waiting && below != null)
+                {
+                    Cmd(FormattableString.Invariant($"tap {below.transform.position.x} {below.transform.position.y}"));
+                    continue;
+                }
+            }
+            Engine.Step(Host.Frame);
+        }
+    }
+
+    /// <summary>Stops tapping until the run ends and Gameplay is back with its menu.</summary>
+    public static void LoseRun()
+    {
+        for (int i = 0; i < 60 * 20 && (GlobalData.isInGamePlay || Engine.sceneName != "Gameplay"); i++) Engine.Step(Host.Frame);
+        Wait(1f);
+    }
+}
