@@ -14,15 +14,15 @@ using Xunit;
 public static class Play
 {
     /// <summary>A fresh game in a new save folder; the game's statics as at a first launch.</summary>
-    public static void Start(bool tutorialPlayed = true, int seed = 1, string data = null)
+    public static void Start(bool tutorialPlayed = true, int seed = 1, params string[] prefs)
     {
         foreach (var f in typeof(GameManager).Assembly.GetTypes().SelectMany(t => t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic)))
             if (f.FieldType == typeof(bool) && !f.IsLiteral && !f.IsInitOnly && !f.DeclaringType.IsGenericTypeDefinition) f.SetValue(null, false);
         ScoreManager.ResetData();
         Engine.echo = false;
-        data = data ?? Path.Combine(Path.GetTempPath(), "game-test-" + Guid.NewGuid().ToString("N"));
+        string data = Path.Combine(Path.GetTempPath(), "game-test-" + Guid.NewGuid().ToString("N"));
         Directory.CreateDirectory(data);
-        if (tutorialPlayed) File.WriteAllText(Path.Combine(data, "playerprefs.txt"), "keyFirstTimeTutorial\t1\n");
+        File.WriteAllLines(Path.Combine(data, "playerprefs.txt"), tutorialPlayed ? prefs.Append("keyFirstTimeTutorial\t1") : prefs);
         Host.Start(data, seed);
     }
 
@@ -34,6 +34,17 @@ public static class Play
     }
 
     public static string Show() => Cmd("show");
+    public static GameObject Find(string name) => Host.Find(name);
+    public static int Rubies => IStore.GetBalance("vc");
+    public static bool Logged(string text) => Engine.log.Any(l => l.Contains(text));
+
+    /// <summary>Taps the slice of the pillar under a falling object, so that it meets the slid-out slice.</summary>
+    public static void SlideUnder(Transform falling)
+    {
+        int pillar = Array.IndexOf(GameplayScene.PillarX, GameplayScene.PillarX.OrderBy(x => Math.Abs(x - falling.position.x)).First());
+        var slice = Slices(pillar).Where(s => s.transform.position.y < falling.position.y - 1f).OrderByDescending(s => s.transform.position.y).First();
+        Cmd(FormattableString.Invariant($"tap {slice.transform.position.x} {slice.transform.position.y}"));
+    }
     public static void Wait(float seconds) => Host.Wait(seconds);
     public static void Press(string name) => Assert.Equal("", Cmd("press " + name));
 

@@ -10,7 +10,8 @@ namespace GooglePlayGames
 {
     public class PlayGamesPlatform : ISocialPlatform, ILocalUser
     {
-        public static PlayGamesPlatform Instance { get; } = new PlayGamesPlatform();
+        public static PlayGamesPlatform Instance { get; private set; } = new PlayGamesPlatform();
+        internal static void Reset() => Instance = new PlayGamesPlatform();
         public readonly Dictionary<string, long> scores = new Dictionary<string, long>();
         public readonly Dictionary<string, double> achievements = new Dictionary<string, double>();
 

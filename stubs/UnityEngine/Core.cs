@@ -271,6 +271,7 @@ namespace UnityEngine
             AudioListener.volume = 1;
             Social.Active = new Social.NoPlatform();
             Soomla.Store.SoomlaStore.Reset();
+            GooglePlayGames.PlayGamesPlatform.Reset();
         }
 
         /// <summary>Touches the screen at a pixel point in the next frame.</summary>
