@@ -95,6 +95,7 @@ public static class PersistentRoot
         var body = Go("Body", go.transform);
         character.body = body.AddComponent<Body>();
         character.body.holder = Go("Holder", body.transform).transform;
+        Go(name.Split('_')[0], character.body.holder);
         character.leftHand = Go("LeftHand", go.transform, -0.3f).AddComponent<Hand>();
         character.rightHand = Go("RightHand", go.transform, 0.3f).AddComponent<Hand>();
         character.powerupParticle = Particle("PowerupParticle", go.transform).GetComponent<ParticleSystem>();
