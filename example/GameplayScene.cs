@@ -182,6 +182,7 @@ public static class GameplayScene
         var signOut = Button("SignOut", achievement.transform, buttons.SignOut, 240, -1300);
         signOut.GetComponent<Button>().onClick.AddListener(() => SocialService.instance.SignOut());
         Button("LikeCyravanOnFacebook", achievement.transform, FacebookService.LikeCyravanOnFacebook, 240, -1200);
+        Button("PlaySound", achievement.transform, buttons.PlaySound, 240, -1400);
         var toggle = settingsView.AddComponent<SoundToggle>();
         toggle.soundOn = Sprite("soundOn"); toggle.soundOff = Sprite("soundOff"); toggle.soundImage = musicToggle.GetComponent<Image>();
         toggle.musicOn = Sprite("musicOn"); toggle.musicOff = Sprite("musicOff"); toggle.musicImage = bgMusicToggle.GetComponent<Image>();

@@ -253,6 +253,8 @@ public class GameplayTests
         Press("ShowSettings");
         Wait(1.5f);
         Assert.Contains("button MusicToggle", Show());
+        Press("PlaySound");
+        Assert.True(Logged("sound: sound_Button"));
         Press("MusicToggle");
         Assert.Equal(0, AudioListener.volume);
         Assert.Equal("soundOff", Find("MusicToggle").GetComponent<Image>().sprite.name);
