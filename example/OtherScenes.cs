@@ -38,7 +38,6 @@ public static class OtherScenes
         var home = Button("Back", canvas.transform, buttons.Back);
         var rubyForVideo = Ui("RubyForVideo", canvas.transform);
         var video = rubyForVideo.AddComponent<RubyForVideo>();
-        video.button = null;
         var show = Button("ShowVideo", rubyForVideo.transform, null);
         show.GetComponent<Button>().onClick.AddListener(video.ShowVideo);
         video.button = show.GetComponent<Button>();
