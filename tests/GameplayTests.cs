@@ -37,7 +37,7 @@ public class GameplayTests
         Assert.Contains("text GamePlayScore: " + ScoreManager.score + "m", shown);
         Assert.Contains("camera y=" + Camera.main.transform.position.y.ToString("0.00", System.Globalization.CultureInfo.InvariantCulture), shown);
         Assert.True(Slices(0).Any(s => s.transform.position.y > GameplayScene.FirstSliceY + 16 * GameplayScene.SliceDistance), "recycled to the top");
-        Assert.True(Engine.All.SelectMany(g => g.GetComponents<Slice>()).Any(s => s.isToRotateAndFall), "the faller tips slices");
+        Assert.True(Active<Slice>().Any(s => s.isToRotateAndFall), "the faller tips slices");
         Assert.Empty(Engine.errors);
     }
 
@@ -65,8 +65,8 @@ public class GameplayTests
     {
         Start();
         Press("Play");
-        KeepBouncing(60f, () => FindObjectsOf<Ruby>().Any());
-        var ruby = FindObjectsOf<Ruby>().First();
+        KeepBouncing(60f, () => Active<Ruby>().Any());
+        var ruby = Active<Ruby>().First();
         Assert.InRange(ScoreManager.score, 18, 30);
         SlideUnder(ruby.transform);
         for (int i = 0; i < 300 && ScoreManager.star == 0; i++) Wait(1 / 60f);
@@ -80,17 +80,17 @@ public class GameplayTests
     {
         Start();
         Press("Play");
-        KeepBouncing(90f, () => FindObjectsOf<Boost>().Any());
-        var boost = FindObjectsOf<Boost>().First();
+        KeepBouncing(90f, () => Active<Boost>().Any());
+        var boost = Active<Boost>().First();
         SlideUnder(boost.transform);
         for (int i = 0; i < 300 && !BallManager.instance.isBoosting; i++) Wait(1 / 60f);
         Assert.True(BallManager.instance.isBoosting);
         Assert.True(Logged("sound: sound_power"));
         float cameraStart = Camera.main.transform.position.y;
         float top = BallManager.instance.MaxHeightInActiveBalls();
-        int outBefore = Engine.All.SelectMany(g => g.GetComponents<Slice>()).Count(s => s.isOutSide);
+        int outBefore = Active<Slice>().Count(s => s.isOutSide);
         Cmd("tap 2.5 " + (int)Camera.main.transform.position.y);
-        Assert.Equal(outBefore, Engine.All.SelectMany(g => g.GetComponents<Slice>()).Count(s => s.isOutSide));
+        Assert.Equal(outBefore, Active<Slice>().Count(s => s.isOutSide));
         Wait(2.1f);
         Assert.False(BallManager.instance.isBoosting);
         Assert.InRange(BallManager.instance.ballTransforms[0].position.y, top + 20, top + 26);
@@ -365,7 +365,7 @@ public class GameplayTests
         Press("GiveRandomCharacter");
         Assert.Equal(30, Rubies);
         Assert.Equal(2, PurchaseManager.instance.playerData.Count(p => IStore.IsPurchased(p.storeId)));
-        Assert.Equal(PurchaseManager.instance.firstBall.name, BallManager.instance.ballScripts[0].character.name == "Character" ? PurchaseManager.instance.firstBall.name : "");
+        Assert.NotNull(BallManager.instance.ballScripts[0].character.body.holder.Find(PurchaseManager.instance.lastPlayerStoreId));
     }
 
     [Fact]
@@ -383,6 +383,4 @@ public class GameplayTests
         Assert.Equal(new Vector3(0, -600, 0), Find("Incentives").transform.localPosition);
         Assert.Equal(1, PurchaseManager.instance.playerData.Count(p => IStore.IsPurchased(p.storeId)));
     }
-
-    static T[] FindObjectsOf<T>() => Engine.All.Where(g => g.activeInHierarchy).SelectMany(g => g.GetComponents<T>()).ToArray();
 }

@@ -43,13 +43,18 @@ public static class Play
     {
         int pillar = Array.IndexOf(GameplayScene.PillarX, GameplayScene.PillarX.OrderBy(x => Math.Abs(x - falling.position.x)).First());
         var slice = Slices(pillar).Where(s => s.transform.position.y < falling.position.y - 1f).OrderByDescending(s => s.transform.position.y).First();
-        Cmd(FormattableString.Invariant($"tap {slice.transform.position.x} {slice.transform.position.y}"));
+        Tap(slice);
     }
+
+    public static void Tap(Slice slice) => Cmd(FormattableString.Invariant($"tap {slice.transform.position.x} {slice.transform.position.y}"));
+
+    /// <summary>Each component of type T on an active object.</summary>
+    public static T[] Active<T>() => Engine.All.Where(g => g.activeInHierarchy).SelectMany(g => g.GetComponents<T>()).ToArray();
     public static void Wait(float seconds) => Host.Wait(seconds);
     public static void Press(string name) => Assert.Equal("", Cmd("press " + name));
 
     public static Slice[] Slices(int pillar) =>
-        Engine.All.SelectMany(g => g.GetComponents<Slice>()).Where(s => (int)s.slicePosition == pillar && s.gameObject.activeInHierarchy).ToArray();
+        Active<Slice>().Where(s => (int)s.slicePosition == pillar).ToArray();
 
     public static int PillarOf(BallPosition lane) => lane == BallPosition.Left ? 0 : lane == BallPosition.Right ? 2 : 1;
 
@@ -67,7 +72,7 @@ public static class Play
                 var below = slices.Where(s => !s.isToRotateAndFall && s.transform.position.y < y - 1.5f).OrderByDescending(s => s.transform.position.y).FirstOrDefault();
                 if (!waiting && below != null)
                 {
-                    Cmd(FormattableString.Invariant($"tap {below.transform.position.x} {below.transform.position.y}"));
+                    Tap(below);
                     continue;
                 }
             }
