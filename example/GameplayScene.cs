@@ -104,7 +104,7 @@ public static class GameplayScene
         Go("PowerupManager").AddComponent<PowerupManager>();
 
         // The tutorial: a trigger below the ball's start, the hand that points at it.
-        var tutorialObject = Go("Tutorial");
+        var tutorialObject = Go("TutorialManager");
         tutorialObject.AddComponent<Rigidbody>();
         var tutorial = tutorialObject.AddComponent<Tutorial>();
         tutorial.layer = SliceMask;
@@ -247,10 +247,13 @@ public static class GameplayScene
 
     static GameObject Collectable<T>(string name, int layer, Transform holder) where T : MonoBehaviour
     {
+        // The box under Components, so that a caught one, its Components hidden, meets nothing more;
+        // the Rigidbody hands its triggers to the script on the root.
         var go = Go(name, holder);
-        Box(go, layer, new Vector3(0.5f, 0.5f, 0.5f), true);
+        go.AddComponent<Rigidbody>();
         go.AddComponent<Fall>();
         var components = Go("Components", go.transform);
+        Box(components, layer, new Vector3(0.5f, 0.5f, 0.5f), true);
         var particle = Particle("Particle", go.transform);
         particle.SetActive(false);
         var c = go.AddComponent<T>();

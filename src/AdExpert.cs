@@ -3,14 +3,14 @@ using Ads;
 using UnityEngine;
 
 /// <summary>
-/// The game's ad rules over the ad network: what is pending after a game over, the revival offers,
-/// and no interstitials once ".removead" is owned.
+/// The game's ad rules over the ad network: what is pending after a game over, the revival offers
+/// (each until the next run starts), and no interstitials once ".removead" is owned.
 /// </summary>
 public class AdExpert : MonoBehaviour
 {
     public static AdExpert instance;
 
-    public static string gameName = "Ringle";
+    public static string gameName = IStoreIDS.BUILD_ID;
     public static bool debug = false;
 
     public static bool isVideoAdPending;
@@ -28,6 +28,24 @@ public class AdExpert : MonoBehaviour
     void Awake()
     {
         instance = instance == null ? this : instance;
+    }
+
+    void OnEnable()
+    {
+        GameManager.OnGamePlay += OnGamePlay;
+    }
+
+    void OnDisable()
+    {
+        GameManager.OnGamePlay -= OnGamePlay;
+    }
+
+    /// <summary>
+    /// A revival offer lasts until the next run starts.
+    /// </summary>
+    void OnGamePlay()
+    {
+        IsPeriodicVideoRevivalPending = false;
     }
 
     public void InitAdManager()

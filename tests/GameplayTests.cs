@@ -73,6 +73,10 @@ public class GameplayTests
         Assert.Equal(1, ScoreManager.star);
         Assert.Equal(1, Rubies);
         Assert.Contains("text GamePlayStar: 1", Show());
+        SlideUnder(ruby.transform);
+        Wait(0.5f);
+        Assert.Equal(1, ScoreManager.star);
+        Assert.Equal(1, Rubies);
     }
 
     [Fact]
@@ -176,6 +180,15 @@ public class GameplayTests
         Wait(1f);
         Assert.False(GlobalData.isInGamePlay);
         Assert.Contains("button Play", Show());
+        Press("ShowSettings");
+        Wait(1.5f);
+        Press("Tutorial");
+        Wait(1.5f);
+        Assert.Contains("text TutorialTitle", Show());
+        Assert.True(BallManager.instance.ballScripts[0].isBallFrozen);
+        Press("TutorialDone");
+        Wait(1f);
+        Assert.Contains("button Play", Show());
     }
 
     [Fact]
@@ -200,8 +213,17 @@ public class GameplayTests
     public void RevivalAfterANewBestContinuesFromTheLastScore()
     {
         Start();
+        Assert.True(Logged("ads: initialized for " + IStoreIDS.BUILD_ID));
         Press("Play");
         KeepBouncing(30f, () => ScoreManager.score > 8);
+        LoseRun();
+        Assert.Contains("button Resume", Show());
+        Press("Play");
+        LoseRun();
+        Assert.Equal(0, Stats.GetLastGamePlayScore());
+        Assert.DoesNotContain("button Resume", Show());
+        Press("Play");
+        KeepBouncing(30f, () => ScoreManager.score > 3);
         LoseRun();
         int last = Stats.GetLastGamePlayScore();
         Assert.Contains("button Resume", Show());
