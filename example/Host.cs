@@ -12,6 +12,7 @@ using UnityEngine.UI;
 public static class Host
 {
     public const float Frame = 1f / 60f;
+    public const string Commands = "wait SECONDS, press NAME, tap X Y, drag NAME DX, show, quit";
 
     public static void Start(string dataPath, int seed)
     {
@@ -54,7 +55,7 @@ public static class Host
                 break;
             case "show": Show(output); break;
             case "quit": return null;
-            default: output.WriteLine("commands: wait SECONDS, press NAME, tap X Y, drag NAME DX, show, quit"); break;
+            default: output.WriteLine("commands: " + Commands); break;
         }
         return "";
     }

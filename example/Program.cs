@@ -17,7 +17,7 @@ public static class Program
             else if (args[i] == "--seed") seed = int.Parse(args[i + 1]);
         }
         Host.Start(data, seed);
-        Console.WriteLine("Game started (scene Gameplay). Commands: wait SECONDS, press NAME, tap X Y, drag NAME DX, show, quit");
+        Console.WriteLine("Game started (scene Gameplay). Commands: " + Host.Commands);
         string line;
         while (!Engine.quitRequested && (line = Console.ReadLine()) != null)
         {

@@ -164,7 +164,6 @@ public class GameplayTests
         Assert.True(ball.isBallFrozen);
         Assert.NotNull(Find("Hand"));
         Assert.Contains("button TutorialDone", Show());
-        float y = ball.transform.position.y;
         Cmd("tap -2 -1.2");
         Cmd("tap 0.4 1.2");
         Assert.True(ball.isBallFrozen);

@@ -4,7 +4,6 @@
 // which answers unpaid.
 using System;
 using System.Collections.Generic;
-using System.IO;
 using System.Linq;
 using UnityEngine;
 
@@ -143,24 +142,15 @@ namespace Soomla.Store
     public static class StoreInventory
     {
         static Dictionary<string, int> balances = new Dictionary<string, int>();
-        static string File => Path.Combine(Application.persistentDataPath, "store.txt");
 
         internal static void Load()
         {
             balances = new Dictionary<string, int>();
-            if (!System.IO.File.Exists(File)) return;
-            foreach (var line in System.IO.File.ReadAllLines(File))
-            {
-                var parts = line.Split('\t');
-                if (parts.Length == 2 && int.TryParse(parts[1], out int b)) balances[parts[0]] = b;
-            }
+            foreach (var p in SaveFile.Read("store.txt"))
+                if (int.TryParse(p.Value, out int b)) balances[p.Key] = b;
         }
 
-        static void Save()
-        {
-            Directory.CreateDirectory(Application.persistentDataPath);
-            System.IO.File.WriteAllLines(File, balances.Select(p => p.Key + "\t" + p.Value));
-        }
+        static void Save() => SaveFile.Write("store.txt", balances);
 
         static VirtualItem Item(string itemId)
         {

@@ -10,27 +10,35 @@ using System.Linq;
 
 namespace UnityEngine
 {
-    public static class PlayerPrefs
+    // A saved table under persistentDataPath: a "key<tab>value" line each, both escaped.
+    internal static class SaveFile
     {
-        static Dictionary<string, string> values = new Dictionary<string, string>();
-        static string File => Path.Combine(Application.persistentDataPath, "playerprefs.txt");
-
-        internal static void Load()
+        internal static Dictionary<string, string> Read(string name)
         {
-            values = new Dictionary<string, string>();
-            if (!System.IO.File.Exists(File)) return;
-            foreach (var line in System.IO.File.ReadAllLines(File))
+            var values = new Dictionary<string, string>();
+            string file = Path.Combine(Application.persistentDataPath, name);
+            if (!File.Exists(file)) return values;
+            foreach (var line in File.ReadAllLines(file))
             {
                 int tab = line.IndexOf('\t');
                 if (tab > 0) values[Uri.UnescapeDataString(line.Substring(0, tab))] = Uri.UnescapeDataString(line.Substring(tab + 1));
             }
+            return values;
         }
 
-        static void Save()
+        internal static void Write<T>(string name, Dictionary<string, T> values)
         {
             Directory.CreateDirectory(Application.persistentDataPath);
-            System.IO.File.WriteAllLines(File, values.Select(p => Uri.EscapeDataString(p.Key) + "\t" + Uri.EscapeDataString(p.Value)));
+            File.WriteAllLines(Path.Combine(Application.persistentDataPath, name), values.Select(p => Uri.EscapeDataString(p.Key) + "\t" + Uri.EscapeDataString(p.Value.ToString())));
         }
+    }
+
+    public static class PlayerPrefs
+    {
+        static Dictionary<string, string> values = new Dictionary<string, string>();
+
+        internal static void Load() => values = SaveFile.Read("playerprefs.txt");
+        static void Save() => SaveFile.Write("playerprefs.txt", values);
 
         public static bool HasKey(string key) => values.ContainsKey(key);
         public static int GetInt(string key, int defaultValue = 0) => values.TryGetValue(key, out var v) && int.TryParse(v, out var i) ? i : defaultValue;
