@@ -79,8 +79,9 @@ public static class Host
                     o.WriteLine("ball " + (i + 1) + " x=" + N(balls[i].transform.position.x) + " y=" + N(balls[i].transform.position.y) + " lane=" + balls[i].ballPosition);
             foreach (var s in live.SelectMany(g => g.GetComponents<Slice>()).Where(s => s.isOutSide))
                 o.WriteLine("slice " + s.slicePosition + " y=" + N(s.transform.position.y));
-            foreach (var r in live.SelectMany(g => g.GetComponents<Ruby>())) o.WriteLine("ruby x=" + N(r.transform.position.x) + " y=" + N(r.transform.position.y));
-            foreach (var b in live.SelectMany(g => g.GetComponents<Boost>())) o.WriteLine("boost x=" + N(b.transform.position.x) + " y=" + N(b.transform.position.y));
+            // A caught ruby or boost hides its Components: it is no longer there to see.
+            foreach (var r in live.SelectMany(g => g.GetComponents<Ruby>()).Where(r => r.components.activeSelf)) o.WriteLine("ruby x=" + N(r.transform.position.x) + " y=" + N(r.transform.position.y));
+            foreach (var b in live.SelectMany(g => g.GetComponents<Boost>()).Where(b => b.components.activeSelf)) o.WriteLine("boost x=" + N(b.transform.position.x) + " y=" + N(b.transform.position.y));
             o.WriteLine("camera y=" + N(Camera.main.transform.position.y));
         }
         o.WriteLine("--");

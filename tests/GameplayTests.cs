@@ -68,11 +68,13 @@ public class GameplayTests
         KeepBouncing(60f, () => Active<Ruby>().Any());
         var ruby = Active<Ruby>().First();
         Assert.InRange(ScoreManager.score, 18, 30);
+        Assert.Contains(Listed("ruby", ruby.transform), Show());
         SlideUnder(ruby.transform);
         for (int i = 0; i < 300 && ScoreManager.star == 0; i++) Wait(1 / 60f);
         Assert.Equal(1, ScoreManager.star);
         Assert.Equal(1, Rubies);
         Assert.Contains("text GamePlayStar: 1", Show());
+        Assert.DoesNotContain(Listed("ruby", ruby.transform), Show());
         SlideUnder(ruby.transform);
         Wait(0.5f);
         Assert.Equal(1, ScoreManager.star);
@@ -90,6 +92,7 @@ public class GameplayTests
         for (int i = 0; i < 300 && !BallManager.instance.isBoosting; i++) Wait(1 / 60f);
         Assert.True(BallManager.instance.isBoosting);
         Assert.True(Logged("sound: sound_power"));
+        Assert.DoesNotContain(Listed("boost", boost.transform), Show());
         float cameraStart = Camera.main.transform.position.y;
         float top = BallManager.instance.MaxHeightInActiveBalls();
         int outBefore = Active<Slice>().Count(s => s.isOutSide);

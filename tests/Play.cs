@@ -46,6 +46,9 @@ public static class Play
         Tap(slice);
     }
 
+    /// <summary>The line that `show` gives a ruby or boost where it is now.</summary>
+    public static string Listed(string kind, Transform t) => FormattableString.Invariant($"{kind} x={t.position.x:0.00} y={t.position.y:0.00}");
+
     public static void Tap(Slice slice) => Cmd(FormattableString.Invariant($"tap {slice.transform.position.x} {slice.transform.position.y}"));
 
     /// <summary>Each component of type T on an active object.</summary>
