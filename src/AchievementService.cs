@@ -66,11 +66,10 @@ public class AchievementService : MonoBehaviour
                 return;
             }
 
-            // The key is set before the report result arrives, so a failed report is never
-            // retried.
-            PlayerPrefs.SetInt(achievementID, 1);
+            // The key is set once the report succeeds, so a failed report is tried again.
             Social.ReportProgress(achievementID, progress, (bool success) => {
-
+                if (success)
+                    PlayerPrefs.SetInt(achievementID, 1);
             });
         }
     }

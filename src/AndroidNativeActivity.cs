@@ -33,8 +33,10 @@ public class AndroidNativeActivity : MonoBehaviour
 
     public static void QuitApplication()
     {
-        AndroidJavaClass jc = new AndroidJavaClass(string.Format("{0}.ExtendedUnityPlayerActivity", UNITY_PACKAGE_NAME));
-        jc.CallStatic("quitApplication");
+        using (AndroidJavaClass jc = new AndroidJavaClass(string.Format("{0}.ExtendedUnityPlayerActivity", UNITY_PACKAGE_NAME)))
+        {
+            jc.CallStatic("quitApplication");
+        }
     }
 
     /// <summary>
@@ -43,14 +45,18 @@ public class AndroidNativeActivity : MonoBehaviour
     /// </summary>
     public static bool IsPermitted(AndroidPermission permission)
     {
-        AndroidJavaClass jc = new AndroidJavaClass(string.Format("{0}.Permission", UNITY_PACKAGE_NAME));
-        return jc.CallStatic<bool>("hasPermission", GetPermissionString(permission));
+        using (AndroidJavaClass jc = new AndroidJavaClass(string.Format("{0}.Permission", UNITY_PACKAGE_NAME)))
+        {
+            return jc.CallStatic<bool>("hasPermission", GetPermissionString(permission));
+        }
     }
 
     public static bool IsPermissionDeniedForever(AndroidPermission permission)
     {
-        AndroidJavaClass jc = new AndroidJavaClass(string.Format("{0}.Permission", UNITY_PACKAGE_NAME));
-        return jc.CallStatic<bool>("isPermissionDeniedForever", GetPermissionString(permission));
+        using (AndroidJavaClass jc = new AndroidJavaClass(string.Format("{0}.Permission", UNITY_PACKAGE_NAME)))
+        {
+            return jc.CallStatic<bool>("isPermissionDeniedForever", GetPermissionString(permission));
+        }
     }
 
     /// <summary>
@@ -59,8 +65,10 @@ public class AndroidNativeActivity : MonoBehaviour
     /// </summary>
     public static void RequestPremission(AndroidPermission permission)
     {
-        AndroidJavaClass jc = new AndroidJavaClass(string.Format("{0}.Permission", UNITY_PACKAGE_NAME));
-        jc.CallStatic("requestPermission", GetPermissionString(permission));
+        using (AndroidJavaClass jc = new AndroidJavaClass(string.Format("{0}.Permission", UNITY_PACKAGE_NAME)))
+        {
+            jc.CallStatic("requestPermission", GetPermissionString(permission));
+        }
     }
 
     /// <summary>
@@ -115,8 +123,10 @@ public class AndroidNativeActivity : MonoBehaviour
     {
         positiveAction = positiveCallback;
         negativeAction = negativeCallback;
-        AndroidJavaClass jc = new AndroidJavaClass(string.Format("{0}.AlertBox", UNITY_PACKAGE_NAME));
-        jc.CallStatic("showAlertDialog", title, message, positiveButtonText, negativeButtonText);
+        using (AndroidJavaClass jc = new AndroidJavaClass(string.Format("{0}.AlertBox", UNITY_PACKAGE_NAME)))
+        {
+            jc.CallStatic("showAlertDialog", title, message, positiveButtonText, negativeButtonText);
+        }
     }
 
     private void _OnClickPositiveButton()

@@ -550,8 +550,9 @@ public class Ball : MonoBehaviour
     {
         isToBoost = false;
         isToFreeFallAfterBoost = true;
-        // Taking 25 off distance eases difficulty right after a boost.
-        distanceTravelled -= 25;
+        // Taking 25 off distance eases difficulty right after a boost; Update measures distance from
+        // the spawn score, so that is moved up.
+        spwanedAtDistance += 25;
 
         character.BoostEnd();
     }

@@ -20,7 +20,11 @@ public class Boost : MonoBehaviour {
 			particle.SetActive(true);
 		}
 		
-		else if (layer == Layers.recycler)
+		else if (layer == Layers.recycler) {
+			// Shown again, so that the pool hands it out whole.
+			components.SetActive(true);
+			particle.SetActive(false);
 			gameObject.SetActive(false);
+		}
 	}
 }

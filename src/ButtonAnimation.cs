@@ -10,7 +10,7 @@ public class ButtonAnimation : MonoBehaviour
 	private Vector3 originalScale;
 	private Vector3 minimizedScale;
 	private float minimizeRatio = 0.85f;
-	private Vector2 targetScale;
+	private Vector3 targetScale;
 	public RectTransform rect;
 
 	/// <summary>
@@ -48,6 +48,6 @@ public class ButtonAnimation : MonoBehaviour
 
 		// Eases toward the target each frame at rate deltaTime*10; at 60 fps about a sixth of the
 		// gap is closed per frame.
-		rect.localScale = Vector2.Lerp (rect.localScale, targetScale, Time.deltaTime * 10);
+		rect.localScale = Vector3.Lerp (rect.localScale, targetScale, Time.deltaTime * 10);
 	}
 }

@@ -93,11 +93,8 @@ public class Helper : MonoBehaviour
         instance.FadeTo(rend, rend.color, new Color(rend.color.r, rend.color.g, rend.color.b, 0), time / 2, () =>
         {
             rend.sprite = end;
-            instance.FadeTo(rend, rend.color, new Color(rend.color.r, rend.color.g, rend.color.b, 1), time / 2);
+            instance.FadeTo(rend, rend.color, new Color(rend.color.r, rend.color.g, rend.color.b, 1), time / 2, Callback);
         });
-        // This Callback runs at once, before either fade has run, not when the swap completes.
-        if (Callback != null)
-            Callback();
     }
 
     public void FadeTo(Image image, Sprite start, Sprite end, float time, Action Callback = null)
@@ -111,11 +108,8 @@ public class Helper : MonoBehaviour
         instance.FadeTo(image, image.color, new Color(image.color.r, image.color.g, image.color.b, 0), time / 2, () =>
         {
             image.sprite = end;
-            instance.FadeTo(image, image.color, new Color(image.color.r, image.color.g, image.color.b, 1), time / 2);
+            instance.FadeTo(image, image.color, new Color(image.color.r, image.color.g, image.color.b, 1), time / 2, Callback);
         });
-        // This Callback runs at once, before either fade has run, not when the swap completes.
-        if (Callback != null)
-            Callback();
     }
 
     public void ScaleTo(GameObject obj, Vector3 start, Vector3 end, float time, Action Callback = null)

@@ -25,6 +25,14 @@ public class IStoreEvents : MonoBehaviour {
         }
     }
 
+    void OnDestroy() {
+        StoreEvents.OnSoomlaStoreInitialized -= OnSoomlaStoreInitialized;
+        StoreEvents.OnItemPurchaseStarted -= OnItemPurchaseStarted;
+        StoreEvents.OnItemPurchased -= OnItemPurchased;
+        StoreEvents.OnMarketPurchaseCancelled -= OnMarketPurchaseCancelled;
+        StoreEvents.OnUnexpectedStoreError -= OnUnexpectedStoreError;
+    }
+
     public void InitializeRestoreTransactionEvents() {
         if (!isRestoreTransactionInitialized) {
             isRestoreTransactionInitialized = true;

@@ -134,7 +134,8 @@ public class IncentiveService : MonoBehaviour {
     void SaveCurrentTime(string key) {
         // Fields are unpadded and joined with '_' in the order GetTime parses them. Change both
         // together.
-        string timeString = DateTime.Now.Year + "_" + DateTime.Now.Month + "_" + DateTime.Now.Day + "_" + DateTime.Now.Hour + "_" + DateTime.Now.Minute + "_" + DateTime.Now.Second;
+        DateTime now = DateTime.Now;
+        string timeString = now.Year + "_" + now.Month + "_" + now.Day + "_" + now.Hour + "_" + now.Minute + "_" + now.Second;
         PlayerPrefs.SetString(key, timeString);
     }
 

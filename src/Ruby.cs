@@ -21,7 +21,11 @@ public class Ruby : MonoBehaviour {
 			particle.SetActive(true);
 		}
 		
-		else if (layer == Layers.recycler)
+		else if (layer == Layers.recycler) {
+			// Shown again, so that the pool hands it out whole.
+			components.SetActive(true);
+			particle.SetActive(false);
 			gameObject.SetActive(false);
+		}
 	}
 }

@@ -54,6 +54,7 @@ public class ShareService : MonoBehaviour
     tex.Apply();
 
     ShareService.ShareImage(title, message, tex);
+    Destroy(tex);
   }
 
   public static void ShareImage(string title, string message, Texture2D texture)

@@ -93,12 +93,13 @@ public class SoundManager : MonoBehaviour
         }
         else
         {
-            // Turning sound back on restarts music even when the music key is 1.
+            // Turning sound back on restarts music only when the music key is 0.
             PlayerPrefs.SetInt(SOUND_KEY, 0);
             AudioListener.volume = 1;
 
             sound_Bg.Stop();
-            sound_Bg.Play();
+            if (PlayerPrefs.GetInt(BG_SOUND_KEY) == 0)
+                sound_Bg.Play();
         }
 
         OnSoundToggled(); // toggle on state image

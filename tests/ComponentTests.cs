@@ -22,10 +22,16 @@ public class ComponentTests
         Helper.instance.MoveTo(rect, new Vector2(10, 20), 0.2f, done);
         Helper.instance.RotateTo(Find("Ball1"), new Vector3(0, 90, 0), 0.2f, done);
         Helper.instance.CameraZoomInOut(cam, 8f, 6f, 0.2f, done);
+        var swapped = new GameObject("Swapped").AddComponent<SpriteRenderer>();
+        var sprite = new Sprite();
+        Helper.instance.FadeTo(swapped, new Sprite(), sprite, 0.2f, done);
+        Helper.instance.FadeTo(new GameObject("SwappedImage").AddComponent<Image>(), new Sprite(), sprite, 0.2f, done);
+        Assert.Equal(0, callbacks);
         Wait(0.1f);
         Assert.InRange(cam.orthographicSize, 6f, 7.9f);
         Wait(0.3f);
-        Assert.Equal(5, callbacks);
+        Assert.Equal(7, callbacks);
+        Assert.Same(sprite, swapped.sprite);
         Assert.Equal(MyColors.zeroAlpha, image.color);
         Assert.Equal(Vector3.one * 2, rect.localScale);
         Assert.Equal(new Vector2(10, 20), rect.anchoredPosition);

@@ -95,6 +95,8 @@ public class GameplayTests
         Assert.DoesNotContain(Listed("boost", boost.transform), Show());
         float cameraStart = Camera.main.transform.position.y;
         float top = BallManager.instance.MaxHeightInActiveBalls();
+        var ball = BallManager.instance.ballScripts[0];
+        int spawned = ball.spwanedAtDistance;
         int outBefore = Active<Slice>().Count(s => s.isOutSide);
         Cmd("tap 2.5 " + (int)Camera.main.transform.position.y);
         Assert.Equal(outBefore, Active<Slice>().Count(s => s.isOutSide));
@@ -102,7 +104,8 @@ public class GameplayTests
         Assert.False(BallManager.instance.isBoosting);
         Assert.InRange(BallManager.instance.ballTransforms[0].position.y, top + 20, top + 26);
         Assert.True(Camera.main.transform.position.y > cameraStart + 15);
-        Assert.True(BallManager.instance.ballScripts[0].isToFreeFallAfterBoost);
+        Assert.True(ball.isToFreeFallAfterBoost);
+        Assert.Equal(ScoreManager.score - spawned - 25, ball.distanceTravelled);
     }
 
     [Fact]
@@ -284,6 +287,9 @@ public class GameplayTests
         Assert.Equal("soundOff", Find("MusicToggle").GetComponent<Image>().sprite.name);
         Press("BgMusicToggle");
         Assert.Equal("musicOff", Find("BgMusicToggle").GetComponent<Image>().sprite.name);
+        Press("MusicToggle");
+        Assert.False(SoundManager.instance.sound_Bg.isPlaying);
+        Press("MusicToggle");
         Press("CloseSettings");
         Wait(1.5f);
         Assert.DoesNotContain("button MusicToggle", Show());

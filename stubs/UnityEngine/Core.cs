@@ -440,7 +440,7 @@ namespace UnityEngine
                 c.gameObject.components.Remove(c);
                 return;
             }
-            var g = (GameObject)o;
+            if (!(o is GameObject g)) { o.destroyed = true; return; } // an asset: a texture, a mesh
             var all = Hierarchy(g);
             foreach (var x in all)
                 foreach (var mb in x.components.OfType<MonoBehaviour>().ToList()) Deactivate(mb, true);
