@@ -5,10 +5,6 @@ using UnityEngine;
 /// </summary>
 public class GoX : MonoBehaviour
 {
-    public GoX()
-    {
-    }
-
     void LateUpdate()
     {
         transform.Translate(Vector3.right * 9.5f * Time.deltaTime);

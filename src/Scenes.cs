@@ -5,13 +5,9 @@ public static  class Scenes
     #region Scene Variables
 
     /// <summary>
-    /// Holds 0 unless it is assigned elsewhere, because the static constructor sets nothing.
+    /// Holds 0 unless it is assigned elsewhere.
     /// </summary>
     public static int GamePlay;
 
     #endregion
-
-    static Scenes()
-    {
-    }
 }
