@@ -122,11 +122,11 @@ public class Helper : MonoBehaviour
         for (float t = 0; t <= time; t += Time.deltaTime)
         {
             float percentage = t / time;
-            obj.transform.transform.localScale = Vector3.Lerp(start, end, percentage);
+            obj.transform.localScale = Vector3.Lerp(start, end, percentage);
             yield return null;
         }
 
-        obj.transform.transform.localScale = end;
+        obj.transform.localScale = end;
         if (Callback != null)
             Callback();
     }
@@ -161,11 +161,11 @@ public class Helper : MonoBehaviour
         // 60 fps adds about 0.0083 per frame.
         for (float t = 0; t <= 1; t += Time.deltaTime / time)
         {
-            obj.transform.transform.localPosition = Vector3.Lerp(start, end, t);
+            obj.transform.localPosition = Vector3.Lerp(start, end, t);
             yield return null;
         }
 
-        obj.transform.transform.localPosition = end;
+        obj.transform.localPosition = end;
         if (Callback != null)
             Callback();
     }
@@ -185,7 +185,7 @@ public class Helper : MonoBehaviour
             yield return null;
         }
 
-        obj.transform.transform.localPosition = end;
+        obj.transform.localPosition = end;
         if (Callback != null)
             Callback();
     }

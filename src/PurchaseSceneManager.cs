@@ -174,7 +174,7 @@ public class PurchaseSceneManager : MonoBehaviour
         if (item.GetComponent<Button>().enabled == true)
         {
             item.GetComponent<Button>().enabled = false;
-            Helper.instance.RotateTo(current.characterView, new Vector3(0f, 0f, 0f), 0.5f, null);
+            Helper.instance.RotateTo(current.characterView, Vectors.v3_zero, 0.5f, null);
         }
     }
 
