@@ -277,7 +277,7 @@ public class Ball : MonoBehaviour
             // 0 or 1, choosing between the two possible destination lanes.
             int random = UnityEngine.Random.Range(0, 2); //Exclusive of last value
 
-            CheckToShowCharacterRoateAnim();
+            CheckToShowCharacterRotateAnim();
 
             switch (ballPosition)
             {
@@ -338,8 +338,8 @@ public class Ball : MonoBehaviour
     }
     #endregion
 
-    #region CheckToShowCharacterRoateAnim
-    private void CheckToShowCharacterRoateAnim()
+    #region CheckToShowCharacterRotateAnim
+    private void CheckToShowCharacterRotateAnim()
     {
         int percentage = UnityEngine.Random.Range(0, 100); //Exclusive of last value
 

@@ -19,7 +19,7 @@ public class Body : MonoBehaviour
 
     #endregion
 
-    #region Val
+    #region Variables
 
     private Vector3 downScale = new Vector3(1f, 0.7f, 1), upScale = new Vector3(1f, 1.3f, 1f), normalScale = new Vector3(1f, 1f, 1f);
 
@@ -34,14 +34,14 @@ public class Body : MonoBehaviour
 
     #endregion
 
-    #region Awake - Cache Initalization
+    #region Awake - Cache Initialization
     private void Awake()
     {
         _transform = transform;
     }
     #endregion
 
-    #region Start - Initalization
+    #region Start - Initialization
     private void Start()
     {
         targetScale = normalScale;
