@@ -5,7 +5,7 @@ using UnityEngine.UI;
 using Xunit;
 using static Play;
 
-/// <summary>Jobs 23 to 27: the components and helpers the scenes use.</summary>
+/// <summary>The components and helpers the scenes use.</summary>
 public class ComponentTests
 {
     [Fact]

@@ -7,7 +7,7 @@ using UnityEngine.UI;
 using Xunit;
 using static Play;
 
-/// <summary>Jobs 1 to 18: the Gameplay scene, driven through the example's commands.</summary>
+/// <summary>The Gameplay scene, driven through the example's commands.</summary>
 public class GameplayTests
 {
     [Fact]

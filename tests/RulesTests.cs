@@ -4,7 +4,7 @@ using UnityEngine;
 using Xunit;
 using static Play;
 
-/// <summary>The rules the jobs rest on: difficulty, stats, score, store, incentives, ads.</summary>
+/// <summary>The rules the game rests on: difficulty, stats, score, store, incentives, ads.</summary>
 public class RulesTests
 {
     [Theory]

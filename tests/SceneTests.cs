@@ -5,7 +5,7 @@ using UnityEngine.UI;
 using Xunit;
 using static Play;
 
-/// <summary>Jobs 19 to 22: the Purchase, FortuneWheel and Language scenes.</summary>
+/// <summary>The Purchase, FortuneWheel and Language scenes.</summary>
 public class SceneTests
 {
     static PlayerData Item(string id) => Find(id).GetComponent<PlayerData>();

@@ -229,7 +229,7 @@ namespace UnityEngine
         }
     }
 
-    // Beyond Unity's own members: what the host needs to run the game (DESIGN.md, rule 16).
+    // Beyond Unity's own members: what the host needs to run the game.
     public static class Engine
     {
         internal sealed class Invocation { public MonoBehaviour owner; public string method; public float due, rate; }
